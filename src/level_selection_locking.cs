@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class level_selection_locking : MonoBehaviour {
+
+	
+	private int mission_selected;
+	public GameObject[] unlocked_levels;
+	public GameObject[] locked_levels;
+	int levels_unlocked = 1;
+
+	void OnEnable(){
+		levels_unlocked=game_data.Instance.get_level_no();
+
+		mission_selected=main_menu_1.mission_no;
+		int mission_no;
+
+		// With 20 levels per mission and 45 unlocked, mission 2 opens 5 buttons, mission 3 opens
+		// none, and missions 0 and 1 open all.
+		if (levels_unlocked / mission_sel_locking.levels_in_mission == mission_selected) {
+			mission_no = levels_unlocked % mission_sel_locking.levels_in_mission ;
+		} else if (levels_unlocked / mission_sel_locking.levels_in_mission < mission_selected) {
+			mission_no = 0; 
+		} else {
+			mission_no = levels_unlocked;
+		}
+
+		// Counting starts at 1, so both arrays need levels_in_mission + 1 entries; element 0 is
+		// never touched.
+		for (int i = 1; i <= mission_sel_locking.levels_in_mission; i++) {
+			if (i <= mission_no) {
+				unlocked_levels [i].SetActive (true);
+			} else {
+				unlocked_levels [i].SetActive (false);
+			}
+
+			if (i > mission_no) {
+				locked_levels [i].SetActive (true);
+			} else {
+				locked_levels [i].SetActive (false);
+			}
+		}
+	}
+	
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class rotate : MonoBehaviour {
+
+
+	public string rotate_along = "y";
+	public float speed=10f;
+	void Start () {
+		
+	}
+	
+
+	void Update () {
+		// "y" turns speed degrees per frame, not scaled by deltaTime. The other axes turn degrees
+		// per second. Unknown values log every frame.
+		if (rotate_along == "y") {
+			transform.Rotate (0,speed,0);
+		}
+		else if (rotate_along == "x") {
+			transform.Rotate (speed*Time.deltaTime,0,0);
+		}
+		else if (rotate_along == "z") {
+			transform.Rotate (0,0,speed*Time.deltaTime);
+		}
+        else if (rotate_along == "-z")
+        {
+            transform.Rotate(0, 0, -speed*Time.deltaTime);
+        }
+        else if (rotate_along == "-x")
+        {
+            transform.Rotate(-speed * Time.deltaTime, 0, 0);
+        }
+        else {
+			print ("please! check your cordinate for rotating for " + gameObject.name);
+		}
+	}
+}
