@@ -43,6 +43,11 @@ public class custom_ad_panel : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/details?id=" + pkg_id);
     }
 
+    public void close_btn_banner()
+    {
+        gameObject.SetActive(false);
+    }
+
     void OnDisable()
     {
         StopAllCoroutines();

@@ -44,6 +44,11 @@ public class custom_ad_static : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/details?id=" + pkg_id);
     }
 
+    public void close_btn_banner()
+    {
+        gameObject.SetActive(false);
+    }
+
     /// <summary>
     /// Stopping here ends the 5 second chain, and OnEnable starts a fresh one.
     /// </summary>

@@ -76,6 +76,7 @@ public class header_panel : MonoBehaviour {
 	public void show_ads ()
 	{
 		if (ads_obj != null) {
+			ads_obj.SendMessage ("start_ad");
 		}
 	}
 	public void back_of_settings_pressed ()

@@ -222,6 +222,17 @@ public class main_menu_1 : MonoBehaviour {
 	}
 
 
+	/// <summary>
+	/// Stores the pressed mission and shows level selection again, so its level buttons are worked
+	/// out for that mission.
+	/// </summary>
+	public void mission_btn_pressed (int mission_pressed)
+	{
+		mission_no = mission_pressed;
+		level_selection_panel.SetActive (false);
+		level_selection_panel.SetActive (true);
+	}
+
 	public void back_of_level_selection_pressed ()
 	{
 		level_selection_panel.SetActive (false);
@@ -277,7 +288,7 @@ public class main_menu_1 : MonoBehaviour {
 	{
 
 		if (ads_obj != null) {
-
+			ads_obj.SendMessage ("start_ad");
 		}
 
 	}
