@@ -205,6 +205,7 @@ namespace UnityEngine.UI {
 	public class Button : Behaviour { }
 }
 
+// The namespace only: a script names it, none uses its types.
 namespace UnityEngine.AI {
-	public class NavMeshAgent : Behaviour { }
+	internal class NavMeshAgent : Behaviour { }
 }
