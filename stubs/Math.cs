@@ -7,7 +7,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () { return string.Format ("({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Vector3 {
@@ -35,7 +34,6 @@ namespace UnityEngine {
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}

@@ -57,7 +57,6 @@ namespace UnityEngine {
 
 		public override bool Equals (object other) { return base.Equals (other); }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -137,8 +136,6 @@ namespace UnityEngine {
 		public bool activeInHierarchy {
 			get { return active && !prefab && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-
-		public GameObject () : this ("New Game Object") { }
 
 		// A RectTransform among the types becomes the object's transform, as on a UI object.
 		public GameObject (string name, params Type[] types) {
