@@ -34,11 +34,21 @@ public static class Program {
 		}
 	}
 
+	// The named object, an active one first.
+	public static GameObject find (string name) {
+		return Engine.Objects.Where (o => o.name == name).OrderBy (o => !o.activeInHierarchy).FirstOrDefault ();
+	}
+
+	// Runs frames of 1/30 s.
+	public static void wait (float seconds) {
+		for (int i = 0; i < Math.Round (seconds * 30); i++) Engine.Frame ();
+	}
+
 	static void run (string[] words) {
 		string what = words.Length > 1 ? words[1] : "";
-		GameObject target = Engine.Objects.Where (o => o.name == what).OrderBy (o => !o.activeInHierarchy).FirstOrDefault ();
+		GameObject target = find (what);
 		if (words[0] == "wait" && float.TryParse (what, out float seconds)) {
-			for (int i = 0; i < Math.Round (seconds * 30); i++) Engine.Frame ();
+			wait (seconds);
 		} else if (words[0] == "kill" && words.Length == 2) {
 			foreach (GameObject o in GameObject.FindGameObjectsWithTag (what)) UnityEngine.Object.Destroy (o);
 			Engine.Frame ();
@@ -63,7 +73,7 @@ public static class Program {
 	static object argument (GameObject target, string method, string text) {
 		Type type = target.GetComponents<MonoBehaviour> ().Select (c => c.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			.Where (m => m != null && m.GetParameters ().Length == 1).Select (m => m.GetParameters ()[0].ParameterType).FirstOrDefault ();
-		if (type == typeof (GameObject)) return Engine.Objects.FirstOrDefault (o => o.name == text);
+		if (type == typeof (GameObject)) return find (text);
 		if (type != typeof (string) && int.TryParse (text, out int number)) return number;
 		return text;
 	}

@@ -41,7 +41,7 @@ public class Game : IDisposable {
 	}
 
 	protected GameObject find (string name) {
-		return Engine.Objects.Where (o => o.name == name).OrderBy (o => !o.activeInHierarchy).First ();
+		return Program.find (name);
 	}
 
 	protected T get<T> (string name) {
@@ -62,7 +62,7 @@ public class Game : IDisposable {
 	}
 
 	protected void wait (float seconds) {
-		for (int i = 0; i < Math.Round (seconds * 30); i++) Engine.Frame ();
+		Program.wait (seconds);
 	}
 
 	protected int count (string tag) {
