@@ -69,9 +69,8 @@ namespace UnityEngine {
 		public static string identifier = "com.Company.ProductName";
 		public static string companyName = "DefaultCompany";
 
-		public static RuntimePlatform platform {
-			get { return OperatingSystem.IsWindows () ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS () ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
-		}
+		// The phone the game is made for.
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		public static void OpenURL (string url) { Engine.output ("open " + url); }
 

@@ -260,10 +260,22 @@ public class LevelTests : Game {
 		Assert.Contains ("open https://play.google.com/store/apps/details?id=com.example.game" + text ("game_name").Last (), lines);
 		tap ("custom_banner_timer", "open_link", "com.example.game3");
 		Assert.Contains ("open https://play.google.com/store/apps/details?id=com.example.game3", lines);
-		tap ("games_panel_1", "open_link", "com.example.game4");
-		Assert.DoesNotContain (lines, l => l.Contains ("game4"));
 		find ("adv_panel").SetActive (true);
 		int first = Enumerable.Range (1, 3).Single (n => shown ("games_panel_" + n));
+		tap ("games_panel_" + first, "open_link", "com.example.game4");
+		Assert.Contains ("open https://play.google.com/store/apps/details?id=com.example.game4", lines);
+		int before = 0;
+		try {
+			Application.platform = RuntimePlatform.IPhonePlayer;
+			tap ("games_panel_" + first, "open_link", "4");
+			Application.platform = RuntimePlatform.LinuxPlayer;
+			before = lines.Count;
+			tap ("games_panel_" + first, "open_link", "5");
+		} finally {
+			Application.platform = RuntimePlatform.Android;
+		}
+		Assert.Single (lines, l => l == "open itms-apps://itunes.apple.com/app/id4");
+		Assert.Equal (before, lines.Count);
 		find ("adv_panel").SetActive (false);
 		find ("adv_panel").SetActive (true);
 		Assert.True (shown ("games_panel_" + (first % 3 + 1)));
