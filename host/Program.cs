@@ -78,9 +78,14 @@ public static class Program {
 		return text;
 	}
 
-	// Each object's activity and what it shows: its text, else its image's sprite.
+	// What an object shows: its text, else its image's sprite.
+	static string shows (GameObject o) {
+		return o.GetComponent<Text> ()?.text ?? o.GetComponent<Image> ()?.sprite?.name;
+	}
+
+	// Each object's activity and what it shows.
 	static Dictionary<GameObject, (bool shown, string text)> screen () {
-		return Engine.Objects.ToDictionary (o => o, o => (o.activeInHierarchy, o.GetComponent<Text> ()?.text ?? o.GetComponent<Image> ()?.sprite?.name));
+		return Engine.Objects.ToDictionary (o => o, o => (o.activeInHierarchy, shows (o)));
 	}
 
 	// Names the topmost object that was shown or hidden, and each visible text or sprite that changed.
@@ -99,8 +104,8 @@ public static class Program {
 
 	static void look () {
 		foreach (GameObject o in Engine.Objects.Where (o => o.activeInHierarchy)) {
-			string shows = o.GetComponent<Text> ()?.text ?? o.GetComponent<Image> ()?.sprite?.name;
-			Console.WriteLine ("  " + o.name + (shows != null ? ": " + shows : ""));
+			string text = shows (o);
+			Console.WriteLine ("  " + o.name + (text != null ? ": " + text : ""));
 		}
 	}
 }
