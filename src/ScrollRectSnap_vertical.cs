@@ -49,7 +49,7 @@ public class ScrollRectSnap_vertical : MonoBehaviour
         }
         if (!dragging)
         {
-            if (panel.anchoredPosition.y < bttn[0].GetComponent<RectTransform>().anchoredPosition.y)
+            if (panel.anchoredPosition.y < -bttn[0].GetComponent<RectTransform>().anchoredPosition.y)
             {
                 LerpToBttn(-bttn[0].GetComponent<RectTransform>().anchoredPosition.y);
             }

@@ -40,7 +40,8 @@ public class enemy_spawner : MonoBehaviour {
             start_positions_script.enemy_to_spawn = intial_enmies[level_no];
         }
 
-        game_manager_script.total_enemies = intial_enmies [level_no] + max_waves;
+        // Each of the max_waves waves spawns number_of_waves [level_no] enemies, that is max_waves.
+        game_manager_script.total_enemies = (intial_enmies.Length > 0 ? intial_enmies [level_no] : 0) + max_waves * max_waves;
 	}
 
     void Update()

@@ -82,8 +82,8 @@ public class loading_text : MonoBehaviour {
 			
 			// Rescales 0–0.9 to 0–1, e.g. progress 0.45 shows 50%.
 			float progress = Mathf.Clamp01(ao.progress / .9f);
-			loading_bar.fillAmount = ao.progress;
-			loading_bar_bg.fillAmount = ao.progress;
+			loading_bar.fillAmount = progress;
+			loading_bar_bg.fillAmount = progress;
 			float progress_float = progress * 100;
 			int percentage = (int)progress_float;
 

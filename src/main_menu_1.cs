@@ -94,7 +94,7 @@ public class main_menu_1 : MonoBehaviour {
 		// Keeps the screen awake and fixes landscape-left.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		main_menu_panel.SetActive (true);
+		main_menu_panel.SetActive (!level_selection_panel.activeSelf);
 		total_coins = PlayerPrefs.GetInt ("total_coins");
 		coins_text.text = total_coins.ToString ();
 

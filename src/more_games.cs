@@ -9,6 +9,8 @@ public class more_games : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// OnEnable, just before, has shown this showing's panel: step back so the same one stays.
+		counter--;
 		// Wraps before indexing, so with 3 panels successive showings go 0, 1, 2, 0.
 		if (counter >= games_panels.Length) {
 			counter = 0;

@@ -18,6 +18,7 @@ public class popup_scaling_disable : MonoBehaviour {
 	private Transform thisTransform;
 	public GameObject[] next_obj;
 	bool once;
+	bool sound_once;
 
 	Vector3 start_scale;
 	Vector3 final_scale;
@@ -65,7 +66,7 @@ public class popup_scaling_disable : MonoBehaviour {
 				sound_player = GetComponent<AudioSource> ();
 				sound_player.PlayOneShot (hit_sound, 1f);
 				sound_time = hit_sound.length;
-				once = false;
+				sound_once = false;
 			}
 		}
 	}
@@ -128,8 +129,8 @@ public class popup_scaling_disable : MonoBehaviour {
 			// after about 2 s.
 			incrementStep += Time.deltaTime / sound_time;
 
-			if (incrementStep >= 0.3f && !once) {
-				once = true;
+			if (incrementStep >= 0.3f && !sound_once) {
+				sound_once = true;
 				if (sound_end_effect != null) {
 					// Spawns at the fixed world position given by instantiate_x_pos, y and z, not
 					// at this object.

@@ -11,10 +11,9 @@ public class rotate : MonoBehaviour {
 	
 
 	void Update () {
-		// "y" turns speed degrees per frame, not scaled by deltaTime. The other axes turn degrees
-		// per second. Unknown values log every frame.
+		// Each axis turns speed degrees per second. Unknown values log every frame.
 		if (rotate_along == "y") {
-			transform.Rotate (0,speed,0);
+			transform.Rotate (0,speed*Time.deltaTime,0);
 		}
 		else if (rotate_along == "x") {
 			transform.Rotate (speed*Time.deltaTime,0,0);

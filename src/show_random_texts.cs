@@ -18,7 +18,9 @@ public class show_random_texts : MonoBehaviour {
 		// empty.
 		random_number = Random.Range (0, texts.Length);
 
-		my_text.text = texts [random_number];
+		if (my_text != null) {
+			my_text.text = texts [random_number];
+		}
 	}
 	
 	// Update is called once per frame

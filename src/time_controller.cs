@@ -16,7 +16,7 @@ public class time_controller : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (GameManager.is_game_ended ||Time.timeScale == 0)
+		if (GameManager.is_game_ended ||Time.timeScale == 0 || gui_script == null)
 			return;
 		
 			gui_script.time_remain = init_time;

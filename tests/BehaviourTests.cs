@@ -113,7 +113,7 @@ public class BehaviourTests : Game {
 		make ("short").AddComponent<destroy_after> ();
 		var hide = make ("hide").AddComponent<diable_after> ();
 		Engine.Frame ();
-		Assert.Equal (Quaternion.Euler (0, 10, 0), spin.transform.rotation);
+		Assert.Equal (Quaternion.Euler (0, 10 / 30f, 0), spin.transform.rotation);
 		Assert.Contains ("please! check your cordinate for rotating for odd", lines);
 		Assert.Equal (Quaternion.Euler (0, 100, 0), spinner.transform.rotation);
 		Assert.Null (child.transform.parent);
@@ -157,13 +157,16 @@ public class BehaviourTests : Game {
 		sounding.AddComponent<AudioSource> ();
 		var sound_popup = sounding.AddComponent<popup_scaling_disable> ();
 		sound_popup.curve = popup.curve;
-		sound_popup.next_obj = new GameObject[0];
+		sound_popup.next_obj = new[] { make ("after_sound") };
 		sound_popup.is_sound_depended = true;
 		sound_popup.hit_sound = new AudioClip { name = "hit", length = 1 };
 		sound_popup.sound_end_effect = Engine.Prefab (make ("burst"));
 		wait (0.4f);
 		Assert.Contains ("sound hit on sounding", lines);
 		Assert.Equal (new Vector3 (-22, -22, -22), find ("burst(Clone)").transform.position);
+		Assert.False (shown ("after_sound"));
+		wait (0.2f);
+		Assert.True (shown ("after_sound"));
 
 		var animated = make ("animated");
 		animated.SetActive (false);

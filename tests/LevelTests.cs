@@ -62,7 +62,7 @@ public class LevelTests : Game {
 	public void waves_come_when_no_enemy_is_left_until_the_last () {
 		start_play (2);
 		wait (2);
-		Assert.Equal (5, get<GameManager> ("Ingamegui").total_enemies);
+		Assert.Equal (11, get<GameManager> ("Ingamegui").total_enemies);
 		Assert.Equal (2, count ("Enemy"));
 		for (int wave = 1; wave <= 3; wave++) {
 			Assert.False (GameManager.waves_completed);
@@ -79,6 +79,11 @@ public class LevelTests : Game {
 		foreach (GameObject e in GameObject.FindGameObjectsWithTag ("Enemy")) Object.Destroy (e);
 		wait (1);
 		Assert.True (!shown ("controls") && count ("Enemy") == 0);
+		level (2);
+		get<enemy_spawner> ("enemy_spawner").intial_enmies = new int[0];
+		tap ("entry_characters", "skip");
+		Engine.Frame ();
+		Assert.Equal (9, get<GameManager> ("Ingamegui").total_enemies);
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class MenuTests : Game {
 	public void coming_back_from_a_level_opens_level_selection () {
 		GameManager.make_weapon_selection = true;
 		menu ();
-		Assert.True (shown ("level_selection_panel"));
+		Assert.True (shown ("level_selection_panel") && !shown ("main_menu_panel"));
 		Assert.False (GameManager.make_weapon_selection);
 	}
 
