@@ -32,7 +32,7 @@ public class array_start_pos : MonoBehaviour {
 				rand_temp = Random.Range (0, enemy_start_pos.Length);
 			}
 			temp_random = rand_temp;
-            GameObject temp_ob = (GameObject)Instantiate(enemy[rand_temp], enemy_start_pos[rand_temp].position, Quaternion.identity);
+            Instantiate(enemy[rand_temp], enemy_start_pos[rand_temp].position, Quaternion.identity);
             enemy_to_spawn--;
         }
 	}

@@ -29,7 +29,7 @@ public class custom_ad_static : MonoBehaviour
 
         icon.GetComponent<Image>().sprite = game_images[rand];
         game_name.text = game_names[rand];
-        pkg_id = ((string)(games_links[rand])).ToString();
+        pkg_id = games_links[rand];
 
         yield return new WaitForSeconds(5);
 

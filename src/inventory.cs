@@ -57,7 +57,7 @@ public class inventory : MonoBehaviour {
         // Each level fills 20% of the bar. upgrade_prices is indexed by the next level, so it
         // needs final_value + 1 entries. Example: at level 2 of 3 the label shows
         // upgrade_prices[3].
-        bar_image.fillAmount = (float)weap *0.2f;
+        bar_image.fillAmount = weap *0.2f;
         if (weap < final_value)
         {
             upgrade_btn.SetActive(true);
