@@ -168,13 +168,9 @@ public class IngameGui : MonoBehaviour
 
 		total_coins = PlayerPrefs.GetInt ("total_coins");
 		enemies_killed = game_manager_script.total_enemies;
-		float time = time_remain;
-
-		float temp_variable = time / 10.0f;
-
 		int enemies_killed_coins = 0;
 
-		if (enemies_killed >= temp_variable) {
+		if (enemies_killed >= time_remain / 10.0f) {
 			enemies_killed_coins = 6;
 		} else {
 			enemies_killed_coins = 3;
@@ -313,11 +309,9 @@ public class IngameGui : MonoBehaviour
 
 	public void reward_video_add_coins ()
 	{
-		int temp = PlayerPrefs.GetInt ("total_coins");
 		// Credits level_coins once more before doubling it, so the saved total ends with the
 		// reward counted twice, matching the doubled number shown.
-		temp = temp + level_coins;
-		PlayerPrefs.SetInt ("total_coins", temp);
+		PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + level_coins);
 
 		doubled_panel.SetActive (true);
 
@@ -353,9 +347,7 @@ public class IngameGui : MonoBehaviour
 
 	public void share_add_coins ()
 	{
-		int temp = PlayerPrefs.GetInt ("total_coins");
-		temp = temp + 100;
-		PlayerPrefs.SetInt ("total_coins", temp);
+		PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + 100);
 
 
 		total_coins = total_coins + 100;

@@ -76,8 +76,8 @@ public class enemy_spawner : MonoBehaviour {
             // enemy_soldier_prefab needs at least as many entries as pos_to_spawn.
             int rand_pos = Random.Range(0, pos_to_spawn.Length);
 
-            GameObject temp = Instantiate(effect, pos_to_spawn[rand_pos].position, Quaternion.identity);
-            GameObject temp_enemy = Instantiate(enemy_soldier_prefab[rand_pos], pos_to_spawn[rand_pos].position, Quaternion.identity);
+            Instantiate(effect, pos_to_spawn[rand_pos].position, Quaternion.identity);
+            Instantiate(enemy_soldier_prefab[rand_pos], pos_to_spawn[rand_pos].position, Quaternion.identity);
             number_to_generate--;
         }
         else

@@ -21,12 +21,10 @@ public class game_data : Singleton<game_data> {
 	/// The first read saves and returns character 1.
 	/// </summary>
 	public int get_ist_character_no () {
-		int temp = 1;
 		if (!PlayerPrefs.HasKey ("character_sel_1"))
 			PlayerPrefs.SetInt("character_sel_1",1);
 		
-		temp = PlayerPrefs.GetInt ("character_sel_1");
-		return temp;
+		return PlayerPrefs.GetInt ("character_sel_1");
 	}
 
 	public void set_ist_character_no (int character_number) {
@@ -41,11 +39,9 @@ public class game_data : Singleton<game_data> {
 	}
 
 	public int get_level_no () {
-		int temp = 1;
 		if (!PlayerPrefs.HasKey ("levels_unlocked"))
 			PlayerPrefs.SetInt("levels_unlocked",1);
 		
-		temp = PlayerPrefs.GetInt ("levels_unlocked");
-		return temp;
+		return PlayerPrefs.GetInt ("levels_unlocked");
 	}
 }

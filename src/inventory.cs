@@ -28,8 +28,7 @@ public class inventory : MonoBehaviour {
     /// first wakes.
     /// </summary>
     void Awake () {
-        string weapon_string = weapon_number.ToString();
-        weapon_name = "weapon_" + weapon_string + "_" + inventory_name;
+        weapon_name = "weapon_" + weapon_number.ToString() + "_" + inventory_name;
         set_player_prefs();
     }
 	
@@ -90,9 +89,7 @@ public class inventory : MonoBehaviour {
             total_coin = total_coin - price;
             PlayerPrefs.SetInt("total_coins", total_coin);
 
-            GameObject parentt = transform.root.gameObject;
-            GameObject weapon_selp = parentt.transform.Find("Weapon_Selection").gameObject;
-            weapon_selp.SendMessage("show_total_coins");
+            transform.root.Find("Weapon_Selection").gameObject.SendMessage("show_total_coins");
         }
         else if (not_enough_coinobj != null)
         {

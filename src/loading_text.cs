@@ -63,8 +63,7 @@ public class loading_text : MonoBehaviour {
 		StartCoroutine(AsynchronousLoad(scene_name));
 	}
 	public void start_loading_loaded(){
-		string scene_d = SceneManager.GetActiveScene ().name;
-		StartCoroutine(AsynchronousLoad(scene_d));
+		StartCoroutine(AsynchronousLoad(SceneManager.GetActiveScene ().name));
 	}
 	IEnumerator AsynchronousLoad (string scene)
 	{
@@ -84,8 +83,7 @@ public class loading_text : MonoBehaviour {
 			float progress = Mathf.Clamp01(ao.progress / .9f);
 			loading_bar.fillAmount = progress;
 			loading_bar_bg.fillAmount = progress;
-			float progress_float = progress * 100;
-			int percentage = (int)progress_float;
+			int percentage = (int)(progress * 100);
 
 			// At 0.9 the bar holds at 98% and "99%" for 15 frames before the scene is activated.
 			if (ao.progress == 0.9f ) {

@@ -38,9 +38,7 @@ public class nec_selection : MonoBehaviour {
 			
 			// Needs an object tagged "characters" carrying characer_selection_env; it restores the
 			// character hidden by nec_open.
-			characer_selection_env w = GameObject.FindGameObjectWithTag ("characters").GetComponent<characer_selection_env> ();
-
-			w.make_charater_on_nec ();
+			GameObject.FindGameObjectWithTag ("characters").GetComponent<characer_selection_env> ().make_charater_on_nec ();
 
 		}
 
