@@ -181,15 +181,15 @@ public class IngameGui : MonoBehaviour
 		level_coins = level_coins + enemies_killed_coins;
 
 		if (game_status) {
-			int level_temp = game_data.Instance.get_level_no ();
+			int levels_unlocked = game_data.Instance.get_level_no ();
 
 			// Only clearing the furthest unlocked level pays 15 + 5 per level (level 4 gives 35)
 			// and unlocks the next one; replays keep just the accumulated kill bonus.
-			if (level_no >= level_temp) {
+			if (level_no >= levels_unlocked) {
 				level_coins = 15 + level_no * 5;
 
-				level_temp = level_temp + 1;
-				game_data.Instance.set_level_no (level_temp);
+				levels_unlocked = levels_unlocked + 1;
+				game_data.Instance.set_level_no (levels_unlocked);
 			}
 
 			total_coins = total_coins + level_coins;
@@ -245,14 +245,14 @@ public class IngameGui : MonoBehaviour
 	}
 
 
-	public void yes_or_no (int temp)
+	public void yes_or_no (int answer)
 	{
 
-		if (temp == 1) {
+		if (answer == 1) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
 			check_is_heyzap_avail ();
-		} else if (temp == 0) {
+		} else if (answer == 0) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 0);
 		}

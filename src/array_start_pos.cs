@@ -11,7 +11,7 @@ public class array_start_pos : MonoBehaviour {
 	public GameObject[] enemy;
 	[HideInInspector]
 	public bool can_gen;
-	int temp_random;
+	int last_pos;
 	public int enemy_to_spawn = -1;
 
 	// Use this for initialization
@@ -25,14 +25,14 @@ public class array_start_pos : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (can_gen && enemy_to_spawn>0 ) {
-			int rand_temp = Random.Range (0, enemy_start_pos.Length);
+			int rand_pos = Random.Range (0, enemy_start_pos.Length);
 			// One reroll makes a repeat of the last spawn point less likely but still possible.
 			// enemy is indexed like enemy_start_pos.
-			if (rand_temp == temp_random) {
-				rand_temp = Random.Range (0, enemy_start_pos.Length);
+			if (rand_pos == last_pos) {
+				rand_pos = Random.Range (0, enemy_start_pos.Length);
 			}
-			temp_random = rand_temp;
-            Instantiate(enemy[rand_temp], enemy_start_pos[rand_temp].position, Quaternion.identity);
+			last_pos = rand_pos;
+            Instantiate(enemy[rand_pos], enemy_start_pos[rand_pos].position, Quaternion.identity);
             enemy_to_spawn--;
         }
 	}

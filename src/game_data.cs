@@ -34,8 +34,8 @@ public class game_data : Singleton<game_data> {
 	/// <summary>
 	/// Writes "levels_unlocked"; the level_no field is left unchanged.
 	/// </summary>
-	public void set_level_no(int level_no) {
-        PlayerPrefs.SetInt("levels_unlocked",level_no);
+	public void set_level_no(int levels_unlocked) {
+        PlayerPrefs.SetInt("levels_unlocked",levels_unlocked);
 	}
 
 	public int get_level_no () {

@@ -14,13 +14,13 @@ public class health_bar_controller : MonoBehaviour {
 	/// Health is clamped to 0..100. Example: 60 gives scale 0.6 and x offset -(0.4 + 0.2) = -0.6.
 	/// </summary>
 	public void change_health (int health_value) {
-		float new_value = (float)health_value / 100;
-		new_value = Mathf.Clamp01 (new_value);
-		float new_value2 = 1 - new_value;
+		float scale = (float)health_value / 100;
+		scale = Mathf.Clamp01 (scale);
+		float offset = 1 - scale;
 
-		new_value2 = new_value2 + (new_value2 * 0.5f);
-		new_value2 *= -1;
-		fg_object.transform.localScale = new Vector3 (new_value,1,1);
-		fg_object.transform.localPosition = new Vector3 (new_value2, 0, 0);
+		offset = offset + (offset * 0.5f);
+		offset *= -1;
+		fg_object.transform.localScale = new Vector3 (scale,1,1);
+		fg_object.transform.localPosition = new Vector3 (offset, 0, 0);
 	}
 }

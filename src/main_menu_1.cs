@@ -171,16 +171,16 @@ public class main_menu_1 : MonoBehaviour {
 	/// <summary>
 	/// 1 stores a yes and opens the rate popup, 0 stores a no and quits; other values do nothing.
 	/// </summary>
-	public void yes_or_no (int temp)
+	public void yes_or_no (int answer)
 	{
 		
-		if (temp == 1) {
+		if (answer == 1) {
 			want_to_rate.SetActive (false);			
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
 
 			show_pop_up ();
 
-		} else if (temp == 0) {
+		} else if (answer == 0) {
 
 			want_to_rate.SetActive (false);
 
