@@ -34,7 +34,7 @@ public class nec_selection : MonoBehaviour {
 			adv_panel.SetActive (true);
 
 		}
-		if (weapon_selection_panel.activeInHierarchy && weapon_selection_panel.activeInHierarchy) {
+		if (weapon_selection_panel.activeInHierarchy) {
 			
 			// Needs an object tagged "characters" carrying characer_selection_env; it restores the
 			// character hidden by nec_open.
