@@ -14,7 +14,7 @@ public class clip_size_controller : MonoBehaviour
 
     public int[] upgrade_prices;
 
-    string weapon_name;
+    string weapon_string;
 
     /// <summary>
     /// Seeds "weapon_&lt;n&gt;_clipsize" with initial_value only when absent, so saved upgrades
@@ -22,7 +22,7 @@ public class clip_size_controller : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        weapon_name = weapon_number.ToString();
+        weapon_string = weapon_number.ToString();
         set_player_prefs();
     }
 
@@ -37,20 +37,20 @@ public class clip_size_controller : MonoBehaviour
 
     public void set_player_prefs()
     {
-        if (!PlayerPrefs.HasKey("weapon_" + weapon_name + "_clipsize"))
+        if (!PlayerPrefs.HasKey("weapon_" + weapon_string + "_clipsize"))
         {
-            PlayerPrefs.SetInt("weapon_" + weapon_name + "_clipsize", initial_value);
+            PlayerPrefs.SetInt("weapon_" + weapon_string + "_clipsize", initial_value);
         }
     }
 
     public void activate_blips()
     {
-        int numb = PlayerPrefs.GetInt("weapon_" + weapon_name + "_clipsize");
+        int upgrade_level = PlayerPrefs.GetInt("weapon_" + weapon_string + "_clipsize");
 
         // Starts at 1, so blips[0] is never toggled; at level 2, blips 1 and 2 are on.
         for (int i = 1; i < blips.Length; i++)
         {
-            if (i <= numb)
+            if (i <= upgrade_level)
             {
                 blips[i].SetActive(true);
             }
@@ -62,11 +62,11 @@ public class clip_size_controller : MonoBehaviour
 
         // The shown price is for the next level, so upgrade_prices needs final_value+1 entries; at
         // level 1 it shows upgrade_prices[2].
-        if (numb < final_value)
+        if (upgrade_level < final_value)
         {
             upgrade_btn.SetActive(true);
-            numb++;
-            upgrade_price_text.text = upgrade_prices[numb].ToString();
+            upgrade_level++;
+            upgrade_price_text.text = upgrade_prices[upgrade_level].ToString();
         }
         else
         {

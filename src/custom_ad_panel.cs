@@ -29,9 +29,9 @@ public class custom_ad_panel : MonoBehaviour
 
     public void off_all_panels()
     {
-        foreach (GameObject tnx_panel in panels)
+        foreach (GameObject panel in panels)
         {
-            tnx_panel.SetActive(false);
+            panel.SetActive(false);
         }
     }
 

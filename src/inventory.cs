@@ -14,7 +14,7 @@ public class inventory : MonoBehaviour {
 
     public GameObject not_enough_coinobj;
 
-    string weapon_name;
+    string pref_key;
     public Image bar_image;
 
     public int[] upgrade_prices;
@@ -28,7 +28,7 @@ public class inventory : MonoBehaviour {
     /// first wakes.
     /// </summary>
     void Awake () {
-        weapon_name = "weapon_" + weapon_number.ToString() + "_" + inventory_name;
+        pref_key = "weapon_" + weapon_number.ToString() + "_" + inventory_name;
         set_player_prefs();
     }
 	
@@ -43,8 +43,8 @@ public class inventory : MonoBehaviour {
 
     public void set_player_prefs ()
     {
-        if (!PlayerPrefs.HasKey(weapon_name))
-            PlayerPrefs.SetInt(weapon_name, initial_value);
+        if (!PlayerPrefs.HasKey(pref_key))
+            PlayerPrefs.SetInt(pref_key, initial_value);
     }
 
     
@@ -52,16 +52,16 @@ public class inventory : MonoBehaviour {
 
     public void fill_bar()
     {
-        int weap = PlayerPrefs.GetInt (weapon_name);
+        int upgrade_level = PlayerPrefs.GetInt (pref_key);
         // Each level fills 20% of the bar. upgrade_prices is indexed by the next level, so it
         // needs final_value + 1 entries. Example: at level 2 of 3 the label shows
         // upgrade_prices[3].
-        bar_image.fillAmount = weap *0.2f;
-        if (weap < final_value)
+        bar_image.fillAmount = upgrade_level *0.2f;
+        if (upgrade_level < final_value)
         {
             upgrade_btn.SetActive(true);
-            weap++;
-            upgrade_price_text.text = upgrade_prices[weap].ToString();
+            upgrade_level++;
+            upgrade_price_text.text = upgrade_prices[upgrade_level].ToString();
             
         }
         else
@@ -71,7 +71,7 @@ public class inventory : MonoBehaviour {
         }
 
         // This is the level upgrade_pressed saves. At the maximum it equals the current level.
-        next_invent_no = weap;
+        next_invent_no = upgrade_level;
     }
     
     public void upgrade_pressed()
@@ -84,7 +84,7 @@ public class inventory : MonoBehaviour {
         {
             // The new level is saved first, then coins are deducted, then Weapon_Selection under
             // the root refreshes its coin display.
-            PlayerPrefs.SetInt(weapon_name, next_invent_no);
+            PlayerPrefs.SetInt(pref_key, next_invent_no);
             fill_bar();
             total_coin = total_coin - price;
             PlayerPrefs.SetInt("total_coins", total_coin);
