@@ -32,7 +32,7 @@ public class character_selection_player_movement : MonoBehaviour
             transform.LookAt(target.transform);
             // This overwrites the LookAt result, so the character always faces world forward while
             // moving.
-            transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+            transform.rotation = Quaternion.identity;
 
             // Distance is checked only every fifth frame, and arrival within 0.2 units stops the
             // run and switches weapon once.
@@ -63,7 +63,7 @@ public class character_selection_player_movement : MonoBehaviour
     /// </summary>
     public void run_away_next()
     {
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        transform.rotation = Quaternion.identity;
         next_or_pre = true;
         GetComponentInChildren<Animator>().SetBool("run", true);
         is_running = true;
@@ -71,7 +71,7 @@ public class character_selection_player_movement : MonoBehaviour
 
     public void run_away_previous()
     {
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        transform.rotation = Quaternion.identity;
         next_or_pre = false;
 
         GetComponentInChildren<Animator>().SetBool("run", true);
